@@ -33,7 +33,7 @@ public class alarmactivator : MonoBehaviour
     void Start()
     {
         time = referenceTime;
-        myAudioSource.GetComponent<AudioSource>().loop = true;
+        myAudioSource.loop = true;
     }
 
     // Update is called once per frame
@@ -86,7 +86,7 @@ public class alarmactivator : MonoBehaviour
         Screen.SetActive(false);
         tempoPassou = false;
         Instantiate(Alarme);
-        myAudioSource.GetComponent<AudioSource>().clip = clip;
+        myAudioSource.clip = clip;
         myAudioSource.Play();
     }
 

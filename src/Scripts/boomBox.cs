@@ -15,7 +15,7 @@ public class boomBox : MonoBehaviour
         chance = Random.Range(0, 21);
         if(chance == 10)
         {
-            source.GetComponent<AudioSource>().clip = clips[4];
+            source.clip = clips[4];
         }
         else
         {
@@ -28,7 +28,7 @@ public class boomBox : MonoBehaviour
             {
                 numeroAtual += 1;
             }
-            source.GetComponent<AudioSource>().clip = clips[numeroAtual];
+            source.clip = clips[numeroAtual];
 
         }
         source.Play();
@@ -36,7 +36,7 @@ public class boomBox : MonoBehaviour
     void Start()
     {
         numeroAtual = Random.Range(0, 4);
-        source.GetComponent<AudioSource>().clip = clips[numeroAtual];
+        source.clip = clips[numeroAtual];
         source.Play();
     }
 
