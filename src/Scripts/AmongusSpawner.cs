@@ -15,7 +15,7 @@ public class AmongusSpawner : MonoBehaviour
 
 
     bool AtivouAmogus = false;
-    bool AtivouCorrotina = true;
+    bool AtivarCoroutine = true;
     int chance;
     // Start is called before the first frame update
     void Start()
@@ -25,7 +25,7 @@ public class AmongusSpawner : MonoBehaviour
 
     IEnumerator SpawnarPorChance()
     {
-        AtivouCorrotina = false;
+        AtivarCoroutine = false;
         while (AtivouAmogus == false)
         {
             chance = Random.Range(0, 3600);
@@ -37,7 +37,7 @@ public class AmongusSpawner : MonoBehaviour
             yield return new WaitForSeconds(1f);
         }
         AtivouAmogus = false;
-        AtivouCorrotina = true;
+        AtivarCoroutine = true;
     }
 
     void SpawnarAnimacoes()
@@ -59,7 +59,7 @@ public class AmongusSpawner : MonoBehaviour
     }
     private void Update()
     {
-        if (AtivouCorrotina == true)
+        if (AtivarCoroutine == true)
         {
             StartCoroutine(SpawnarPorChance());
         }
